@@ -160,6 +160,7 @@ public virtual void  showgui (){
         Application.OpenURL("https://store.example/app/id0000001");
     }//end of if
     if (GUI.Button(ShareButtonRect, "", ShareButtonStyle)) {
+        Application.OpenURL("mailto:?body=https://store.example/app/id0000001");
     }//end of if
     if (GUI.Button(MoreButtonRect, "", MoreButtonStyle)) {
         Application.OpenURL("https://store.example/developer/id0000002");
