@@ -1034,11 +1034,9 @@ public class dumperscript : MonoBehaviour
             // does not unlock anything further.
             if (Application.loadedLevel != 6)
             {
-                // The next level is unlocked only when the saved progress equals this scene's
-                // build index. Replaying an earlier level therefore never lowers or skips
-                // progress.
-                if (PlayerPrefs.GetInt("levelno") == Application.loadedLevel)
-                    PlayerPrefs.SetInt("levelno", (Application.loadedLevel + 1));
+                // Completing this level unlocks the next one in the picker, which reads the
+                // LockedLevel keys. Replaying an earlier level never locks anything again.
+                PlayerPrefs.SetInt("LockedLevel" + (Application.loadedLevel + 1), 1);
 
                 if (GUI.Button(new Rect(Screen.width * 0.425f, Screen.height * 0.325f, Screen.width * 0.15f, Screen.height * 0.25f),string.Empty, myskin.customStyles[19]))
                     Application.LoadLevel((Application.loadedLevel + 1));
