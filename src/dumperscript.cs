@@ -975,6 +975,9 @@ public class dumperscript : MonoBehaviour
             Time.timeScale = 0;
         }
 
+        if (GUI.Button(CameraRect, string.Empty, CameraButtonStyle))
+            setCameraView();
+
         if (ForwardButtonPressed)
             GUI.DrawTexture(btnForwardRect1, ForwardButtonActiveText);
         else
