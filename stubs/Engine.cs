@@ -40,7 +40,7 @@ namespace UnityEngine
             objects.Clear(); invokes.Clear(); coroutines.Clear(); scenes.Clear(); Output.Clear(); DrawList.Clear();
             held.Clear(); down.Clear(); up.Clear(); releaseNext.Clear(); touches.Clear();
             click = null; pendingLoad = null; Quitting = false; Handheld.spinning = false;
-            Time.time = Time.deltaTime = Time.timeSinceLevelLoad = 0; Time.timeScale = 1;
+            Time.clock = Time.levelClock = Time.deltaTime = 0; Time.timeScale = 1;
         }
 
         /// <summary>Adds a scene under the next build index.</summary>
@@ -58,7 +58,7 @@ namespace UnityEngine
             objects.Clear(); invokes.Clear(); coroutines.Clear();
             Application.loadedLevel = index;
             Application.loadedLevelName = scenes[index].name;
-            Time.timeSinceLevelLoad = 0;
+            Time.levelClock = 0;
             DrawList = new List<DrawItem>();
             scenes[index].build();
             foreach (var s in Scripts().ToList()) Call(s, "Awake");
@@ -69,9 +69,10 @@ namespace UnityEngine
         /// LateUpdate, OnGUI, OnDrawGizmos, then a scene switch asked for during the frame.</summary>
         public static void Frame()
         {
-            Time.deltaTime = 0.02f * Time.timeScale;
-            Time.time += Time.deltaTime;
-            Time.timeSinceLevelLoad += Time.deltaTime;
+            double step = 0.02 * Time.timeScale;
+            Time.deltaTime = (float)step;
+            Time.clock += step;
+            Time.levelClock += step;
             var scripts = Scripts().ToList();
             foreach (var s in scripts.Where(s => Live(s) && !s.started))
             {

@@ -16,9 +16,11 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get; internal set; }
+        // Kept in double, as Unity does, so that the clock does not drift over a long level.
+        internal static double clock, levelClock;
+        public static float time => (float)clock;
+        public static float timeSinceLevelLoad => (float)levelClock;
         public static float deltaTime { get; internal set; }
-        public static float timeSinceLevelLoad { get; internal set; }
         public static float timeScale = 1;
     }
 
