@@ -45,7 +45,7 @@ namespace UnityEngine
         static Rect Draw(string kind, Object art, string text, Rect r)
         {
             var placed = new Rect(r.x + Offset.x, r.y + Offset.y, r.width, r.height);
-            Engine.drawing.Add(new DrawItem(kind, art?.name, text, placed, matrix.Angle));
+            Engine.drawing.Add(new DrawItem(kind, art?.name, text, placed, matrix.angle));
             return placed;
         }
 
@@ -78,11 +78,6 @@ namespace UnityEngine
 
     public static class GUIUtility
     {
-        public static void RotateAroundPivot(float angle, Vector2 pivot)
-        {
-            var p = new System.Numerics.Vector3(pivot.x, pivot.y, 0);
-            GUI.matrix = new Matrix4x4(GUI.matrix.m * System.Numerics.Matrix4x4.CreateTranslation(-p)
-                * System.Numerics.Matrix4x4.CreateRotationZ(angle * Mathf.Deg2Rad) * System.Numerics.Matrix4x4.CreateTranslation(p));
-        }
+        public static void RotateAroundPivot(float angle, Vector2 pivot) => GUI.matrix.angle += angle;
     }
 }

@@ -97,13 +97,12 @@ namespace UnityEngine
         public static Vector3 operator *(Quaternion a, Vector3 v) => new Vector3(Num.Vector3.Transform(v.N, a.q));
     }
 
+    /// <summary>As GUI.matrix: only the turn, in degrees, that RotateAroundPivot gives the GUI,
+    /// which is all that the draw list records.</summary>
     public struct Matrix4x4
     {
-        internal Num.Matrix4x4 m;
-        internal Matrix4x4(Num.Matrix4x4 m) { this.m = m; }
-        public static Matrix4x4 identity => new Matrix4x4(Num.Matrix4x4.Identity);
-        /// <summary>The turn about z, in degrees, that this matrix gives a GUI drawing.</summary>
-        internal float Angle => MathF.Atan2(m.M12, m.M11) * Mathf.Rad2Deg;
+        internal float angle;
+        public static Matrix4x4 identity => default;
     }
 
     public static class Mathf
