@@ -1,5 +1,3 @@
-using System;
-
 /// <summary>
 /// The round's result, shared between scenes; -1 is undecided.
 /// </summary>
