@@ -17,7 +17,7 @@ public static class Shell
             switch (w[0])
             {
                 case "frames": Frames(int.Parse(w[1])); break;
-                case "wait": Frames((int)Math.Round(F(w[1]) / 0.02f)); break;
+                case "wait": Frames((int)Math.Round(F(w[1]) / Engine.FrameSeconds)); break;
                 case "click": Engine.Click(F(w[1]), F(w[2])); Frames(1); break;
                 case "key": Engine.Key(w[1]); Frames(1); break;
                 case "hold": Engine.Hold(w[1]); Frames(1); break;

@@ -27,6 +27,8 @@ namespace UnityEngine
         /// <summary>What the last frame's OnGUI and OnDrawGizmos calls drew.</summary>
         public static List<DrawItem> DrawList = new List<DrawItem>();
         public static bool Quitting;
+        /// <summary>The game time of one frame at a time scale of 1.</summary>
+        public const double FrameSeconds = 0.02;
         public static IEnumerable<GameObject> Objects => objects;
 
         public static string PrefsPath
@@ -69,7 +71,7 @@ namespace UnityEngine
         /// LateUpdate, OnGUI, OnDrawGizmos, then a scene switch asked for during the frame.</summary>
         public static void Frame()
         {
-            double step = 0.02 * Time.timeScale;
+            double step = FrameSeconds * Time.timeScale;
             Time.deltaTime = (float)step;
             Time.clock += step;
             Time.levelClock += step;
