@@ -92,6 +92,7 @@ public class dummyGraphics : MonoBehaviour
 	//Update
     public virtual void  Update (){
 
+        PlayerPrefs.SetInt("sound", isSound ? 1 : 0);
         // Sound button style follows isSound each frame so it shows the current state.
         if (isSound) {
             SoundButtonStyle = SoundonButtonStyle;

@@ -178,8 +178,7 @@ public class dumperscript : MonoBehaviour
 
         diconnectbodysounds = (AudioClip)Resources.Load("Car-Crash-Sound");
 
-        // Sound is on only when the "sound" pref is exactly 1. A missing key reads as 0, so sound
-        // starts muted.
+        // Sound is on only when the "sound" pref, the menu's sound setting, is exactly 1.
         if (PlayerPrefs.GetInt("sound") == 1)
             audio.volume = 1;
         else

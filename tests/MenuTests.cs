@@ -23,6 +23,18 @@ public class MenuTests
     }
 
     [Fact]
+    public void TheMenusSoundSettingSetsTheLevelsVolume()
+    {
+        Game.Start();
+        Game.Run("click 100 140", "click 100 200", "frames 2");
+        Assert.Equal(1, Game.Get<AudioSource>("SchoolBus01").volume);
+
+        Game.Start();
+        Game.Run("click 700 40", "frames 1", "click 100 140", "click 100 200", "frames 2");
+        Assert.Equal(0, Game.Get<AudioSource>("SchoolBus01").volume);
+    }
+
+    [Fact]
     public void EscapeOpensTheQuitDialogWhichHidesTheMenuNoClosesItAndYesQuits()
     {
         Game.Start();
