@@ -39,15 +39,14 @@ public class SmoothFollow : MonoBehaviour
     }
 
     public virtual void  Update (){
-        // Forward input or parking gear chooses the front view; the second check runs after and
-        // wins when both match.
+        // Forward input or parking gear chooses the front view; backward input, or the gear off
+        // with no forward input, chooses the back view.
         var checkGear = dumperscript.isParkingGear;
 		
         if ((Input.GetAxis("Vertical") > 0) || checkGear) {
             target = frontView;
         }
-        // With the gear off, the back view is always chosen, whatever the forward input.
-        if ((Input.GetAxis("Vertical") < 0) || !checkGear) {
+        if ((Input.GetAxis("Vertical") < 0) || (!checkGear && Input.GetAxis("Vertical") <= 0)) {
             target = backView;
         }
     }

@@ -846,9 +846,10 @@ public class dumperscript : MonoBehaviour
             ((dumpertuchsteering)GetComponent(typeof(dumpertuchsteering))).enabled = true;
             ((Speedo)GetComponent(typeof(Speedo))).enabled = true;
         }
-        // Level complete takes precedence over a crash only while neither isCrashed nor isPaused
-        // is set. Time over is checked separately below and can draw on top.
-        if (levelCompleted && !isCrashed && !isPaused)
+        // Level complete takes precedence over a crash, such as traffic hitting the parked bus
+        // afterwards, while isPaused is not set. Time over is checked separately below and can
+        // draw on top.
+        if (levelCompleted && !isPaused)
         {
             transform.rigidbody.Sleep();
             audio.Pause();

@@ -19,7 +19,8 @@ public class SchoolRunTests
         Game.Run("move SchoolBus01 150 0 200", "frames 1");
         Assert.True(Game.Drawn("level_complete"));
         Assert.False(Game.Drawn("next_btn"));
-        Game.Run("wait 3");
+        // Traffic hitting the parked bus does not take the completed level's dialog away.
+        Game.Run("collide SchoolBus01 TrafficCar", "wait 3");
         Assert.True(Game.Drawn("menu_btn") && Game.Drawn("next_btn") && Game.Drawn("retry_btn"));
         Assert.Equal(1, PlayerPrefs.GetInt("LockedLevel2"));
         Assert.Contains("scene level2 loaded", Game.Run("click 400 200"));

@@ -15,6 +15,8 @@ public class ViewTests
         Assert.True(At("bus_Camera").z < -9);
         Game.Run("touch 2 710 280", "lift 2", "wait 3");
         Assert.True(At("bus_Camera").z > 9);
+        Game.Run("hold up", "wait 3", "release up");
+        Assert.True(At("bus_Camera").z < -9);
 
         Game.Run("move SchoolBus01 40 0 30", "frames 1");
         Assert.True(At("OrbitCam") == new Vector3(40, 0, 30));
