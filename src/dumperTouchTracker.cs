@@ -99,7 +99,7 @@ public class dumperTouchTracker
         {
             if ((bool)dumperscript.isParkingGear == (bool)true)
             {
-                dumperscript.simplevaue = 0.9f;
+                dumperscript.throttle = 0.9f;
             }
             else
             {
@@ -113,7 +113,7 @@ public class dumperTouchTracker
             if (!(bool)dumperscript.isParkingGear)
             {
                 // Reverse drives at -0.9 and forward at 0.9, so the two differ only in sign.
-                dumperscript.simplevaue = -0.9f;
+                dumperscript.throttle = -0.9f;
             }
             else
             {
@@ -124,7 +124,7 @@ public class dumperTouchTracker
         }
         if ((bool)brake == (bool)true)
         {
-            dumperscript.brakevaue = 35;
+            dumperscript.brakeTorque = 35;
         }
     }
 
@@ -143,20 +143,20 @@ public class dumperTouchTracker
         {
             moveForward = false;
             dumperscript.ForwardButtonPressed = false;
-            dumperscript.simplevaue = 0;
+            dumperscript.throttle = 0;
         }
         if (moveBackward)
         {
             moveBackward = false;
             dumperscript.ForwardButtonPressed = false;
-            dumperscript.simplevaue = 0;
+            dumperscript.throttle = 0;
         }
         if (brake)
         {
             brake = false;
             dumperscript.BrakeButtonPressed = false;
-            dumperscript.brakevaue = 0;
-            dumperscript.brakevaue = 0;
+            dumperscript.brakeTorque = 0;
+            dumperscript.brakeTorque = 0;
         }
         Vector2 dir = (Vector2)(this.touch.position - this.firstTouch.position);
         // If totalTime is still zero, this division gives an infinite or NaN direction.

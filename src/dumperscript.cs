@@ -16,9 +16,9 @@ public class dumperscript : MonoBehaviour
     public float MaxEngineRPM = 1000.0f;
     public float MinEngineRPM = 100.0f;
     [NonSerialized]
-    public static float simplevaue;
+    public static float throttle;
     [NonSerialized]
-    public static float brakevaue;
+    public static float brakeTorque;
     private float EngineRPM;
     [NonSerialized]
     public static float xAxis;
@@ -93,7 +93,7 @@ public class dumperscript : MonoBehaviour
     public float busStopTime;
 
     public int numberofStop = 2;
-    public AudioClip diconnectbodysounds;
+    public AudioClip crashSound;
 
     public Navigator nav;
 
@@ -134,8 +134,8 @@ public class dumperscript : MonoBehaviour
         isKidPicked = false;
         xAxis = 0;
         reverse = false;
-        simplevaue = 0;
-        brakevaue = 0;
+        throttle = 0;
+        brakeTorque = 0;
         isCrashed = false;
 
         ForwardButtonPressed = false;
@@ -176,7 +176,7 @@ public class dumperscript : MonoBehaviour
 
         GroupRect = new Rect(0, 0, GetWidth(800), GetHeight(480));
 
-        diconnectbodysounds = (AudioClip)Resources.Load("Car-Crash-Sound");
+        crashSound = (AudioClip)Resources.Load("Car-Crash-Sound");
 
         // Sound is on only when the "sound" pref, the menu's sound setting, is exactly 1.
         if (PlayerPrefs.GetInt("sound") == 1)
@@ -197,9 +197,9 @@ public class dumperscript : MonoBehaviour
         // The keyboard brake uses 35 while space is held, far weaker than the 1000 applied at
         // stops.
         if (Input.GetKey("space"))
-            brakevaue = 35;
+            brakeTorque = 35;
         else if (Input.GetKeyUp("space"))
-            brakevaue = 0;
+            brakeTorque = 0;
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
@@ -261,11 +261,11 @@ public class dumperscript : MonoBehaviour
                 // is a multiple of 3. In other words, each stop releases the brake once three more
                 // kids have been counted. Zero also counts as a multiple, so with no kids counted
                 // the brake is 0 while the bus is inside the box.
-                brakevaue = 1000;
+                brakeTorque = 1000;
                 if (numberofkids % 3 == 0)
-                    brakevaue = 0;
+                    brakeTorque = 0;
                 if (numberofkids % 3 != 0)
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
 
             }
             else
@@ -276,7 +276,7 @@ public class dumperscript : MonoBehaviour
                 if ((numberofkids % 3 == 0) && (numberofkids != 0))
                 {
                     if (!BrakeButtonPressed)
-                        brakevaue = 0;
+                        brakeTorque = 0;
                     isKidPicked = false;
                 }
             }
@@ -292,14 +292,14 @@ public class dumperscript : MonoBehaviour
                 if ((bus.transform.position.x <= (parkinglot1.transform.position.x + 1.5)) && (bus.transform.position.x >= (parkinglot1.transform.position.x - 1.5)) && (bus.transform.position.z <= (parkinglot1.transform.position.z + 1.5)) && (bus.transform.position.z >= (parkinglot1.transform.position.z - 1.5)))
                 {
                     isKidPicked = true;
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
                     if (numberofkids % 3 == 0)
                     {
-                        brakevaue = 0;
+                        brakeTorque = 0;
                         stopNumber = 1;
                     }
                     if (numberofkids % 3 != 0)
-                        brakevaue = 1000;
+                        brakeTorque = 1000;
 
                 }
                 else
@@ -307,7 +307,7 @@ public class dumperscript : MonoBehaviour
                     if ((numberofkids % 3 == 0) && (numberofkids != 0))
                     {
                         if (!BrakeButtonPressed)
-                            brakevaue = 0;
+                            brakeTorque = 0;
                         isKidPicked = false;
                     }
                 }
@@ -322,11 +322,11 @@ public class dumperscript : MonoBehaviour
                     isKidPicked = true;
                     stopNumber = 2;
 
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
                     if (numberofkids % 3 == 0)
-                        brakevaue = 0;
+                        brakeTorque = 0;
                     if (numberofkids % 3 != 0)
-                        brakevaue = 1000;
+                        brakeTorque = 1000;
 
                 }
                 else
@@ -334,7 +334,7 @@ public class dumperscript : MonoBehaviour
                     if ((numberofkids % 3 == 0) && (numberofkids != 0))
                     {
                         if (!BrakeButtonPressed)
-                            brakevaue = 0;
+                            brakeTorque = 0;
                         isKidPicked = false;
                     }
                 }
@@ -350,11 +350,11 @@ public class dumperscript : MonoBehaviour
                 {
                     isKidPicked = true;
                     stopNumber = 1;
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
                     if (numberofkids % 3 == 0)
-                        brakevaue = 0;
+                        brakeTorque = 0;
                     if (numberofkids % 3 != 0)
-                        brakevaue = 1000;
+                        brakeTorque = 1000;
 
                 }
                 else
@@ -362,7 +362,7 @@ public class dumperscript : MonoBehaviour
                     if ((numberofkids % 3 == 0) && (numberofkids != 0))
                     {
                         if (!BrakeButtonPressed)
-                            brakevaue = 0;
+                            brakeTorque = 0;
                         isKidPicked = false;
                     }
                 }
@@ -377,11 +377,11 @@ public class dumperscript : MonoBehaviour
                     isKidPicked = true;
                     stopNumber = 2;
 
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
                     if (numberofkids % 3 == 0)
-                        brakevaue = 0;
+                        brakeTorque = 0;
                     if (numberofkids % 3 != 0)
-                        brakevaue = 1000;
+                        brakeTorque = 1000;
 
                 }
                 else
@@ -389,7 +389,7 @@ public class dumperscript : MonoBehaviour
                     if ((numberofkids % 3 == 0) && (numberofkids != 0))
                     {
                         if (!BrakeButtonPressed)
-                            brakevaue = 0;
+                            brakeTorque = 0;
                         isKidPicked = false;
                     }
                 }
@@ -403,11 +403,11 @@ public class dumperscript : MonoBehaviour
                     isKidPicked = true;
                     stopNumber = 3;
 
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
                     if (numberofkids % 3 == 0)
-                        brakevaue = 0;
+                        brakeTorque = 0;
                     if (numberofkids % 3 != 0)
-                        brakevaue = 1000;
+                        brakeTorque = 1000;
 
                 }
                 else
@@ -415,7 +415,7 @@ public class dumperscript : MonoBehaviour
                     if ((numberofkids % 3 == 0) && (numberofkids != 0))
                     {
                         if (!BrakeButtonPressed)
-                            brakevaue = 0;
+                            brakeTorque = 0;
                         isKidPicked = false;
                     }
                 }
@@ -431,11 +431,11 @@ public class dumperscript : MonoBehaviour
                 {
                     isKidPicked = true;
                     stopNumber = 1;
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
                     if (numberofkids % 3 == 0)
-                        brakevaue = 0;
+                        brakeTorque = 0;
                     if (numberofkids % 3 != 0)
-                        brakevaue = 1000;
+                        brakeTorque = 1000;
 
                 }
                 else
@@ -443,7 +443,7 @@ public class dumperscript : MonoBehaviour
                     if ((numberofkids % 3 == 0) && (numberofkids != 0))
                     {
                         if (!BrakeButtonPressed)
-                            brakevaue = 0;
+                            brakeTorque = 0;
                         isKidPicked = false;
                     }
                 }
@@ -460,11 +460,11 @@ public class dumperscript : MonoBehaviour
                     isKidPicked = true;
                     stopNumber = 2;
 
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
                     if (numberofkids % 3 == 0)
-                        brakevaue = 0;
+                        brakeTorque = 0;
                     if (numberofkids % 3 != 0)
-                        brakevaue = 1000;
+                        brakeTorque = 1000;
 
                 }
                 else
@@ -472,7 +472,7 @@ public class dumperscript : MonoBehaviour
                     if ((numberofkids % 3 == 0) && (numberofkids != 0))
                     {
                         if (!BrakeButtonPressed)
-                            brakevaue = 0;
+                            brakeTorque = 0;
                         isKidPicked = false;
                     }
                 }
@@ -486,11 +486,11 @@ public class dumperscript : MonoBehaviour
                     isKidPicked = true;
                     stopNumber = 3;
 
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
                     if (numberofkids % 3 == 0)
-                        brakevaue = 0;
+                        brakeTorque = 0;
                     if (numberofkids % 3 != 0)
-                        brakevaue = 1000;
+                        brakeTorque = 1000;
 
                 }
                 else
@@ -498,7 +498,7 @@ public class dumperscript : MonoBehaviour
                     if ((numberofkids % 3 == 0) && (numberofkids != 0))
                     {
                         if (!BrakeButtonPressed)
-                            brakevaue = 0;
+                            brakeTorque = 0;
                         isKidPicked = false;
                     }
                 }
@@ -514,11 +514,11 @@ public class dumperscript : MonoBehaviour
                 {
                     isKidPicked = true;
                     stopNumber = 1;
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
                     if (numberofkids % 3 == 0)
-                        brakevaue = 0;
+                        brakeTorque = 0;
                     if (numberofkids % 3 != 0)
-                        brakevaue = 1000;
+                        brakeTorque = 1000;
 
                 }
                 else
@@ -526,7 +526,7 @@ public class dumperscript : MonoBehaviour
                     if ((numberofkids % 3 == 0) && (numberofkids != 0))
                     {
                         if (!BrakeButtonPressed)
-                            brakevaue = 0;
+                            brakeTorque = 0;
                         isKidPicked = false;
                     }
                 }
@@ -541,11 +541,11 @@ public class dumperscript : MonoBehaviour
                     isKidPicked = true;
                     stopNumber = 2;
 
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
                     if (numberofkids % 3 == 0)
-                        brakevaue = 0;
+                        brakeTorque = 0;
                     if (numberofkids % 3 != 0)
-                        brakevaue = 1000;
+                        brakeTorque = 1000;
 
                 }
                 else
@@ -553,7 +553,7 @@ public class dumperscript : MonoBehaviour
                     if ((numberofkids % 3 == 0) && (numberofkids != 0))
                     {
                         if (!BrakeButtonPressed)
-                            brakevaue = 0;
+                            brakeTorque = 0;
                         isKidPicked = false;
                     }
                 }
@@ -567,11 +567,11 @@ public class dumperscript : MonoBehaviour
                     isKidPicked = true;
                     stopNumber = 3;
 
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
                     if (numberofkids % 3 == 0)
-                        brakevaue = 0;
+                        brakeTorque = 0;
                     if (numberofkids % 3 != 0)
-                        brakevaue = 1000;
+                        brakeTorque = 1000;
 
                 }
                 else
@@ -579,7 +579,7 @@ public class dumperscript : MonoBehaviour
                     if ((numberofkids % 3 == 0) && (numberofkids != 0))
                     {
                         if (!BrakeButtonPressed)
-                            brakevaue = 0;
+                            brakeTorque = 0;
                         isKidPicked = false;
                     }
                 }
@@ -596,11 +596,11 @@ public class dumperscript : MonoBehaviour
                 {
                     isKidPicked = true;
                     stopNumber = 1;
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
                     if (numberofkids % 3 == 0)
-                        brakevaue = 0;
+                        brakeTorque = 0;
                     if (numberofkids % 3 != 0)
-                        brakevaue = 1000;
+                        brakeTorque = 1000;
 
                 }
                 else
@@ -608,7 +608,7 @@ public class dumperscript : MonoBehaviour
                     if ((numberofkids % 3 == 0) && (numberofkids != 0))
                     {
                         if (!BrakeButtonPressed)
-                            brakevaue = 0;
+                            brakeTorque = 0;
                         isKidPicked = false;
                     }
                 }
@@ -623,11 +623,11 @@ public class dumperscript : MonoBehaviour
                     isKidPicked = true;
                     stopNumber = 2;
 
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
                     if (numberofkids % 3 == 0)
-                        brakevaue = 0;
+                        brakeTorque = 0;
                     if (numberofkids % 3 != 0)
-                        brakevaue = 1000;
+                        brakeTorque = 1000;
 
                 }
                 else
@@ -635,7 +635,7 @@ public class dumperscript : MonoBehaviour
                     if ((numberofkids % 3 == 0) && (numberofkids != 0))
                     {
                         if (!BrakeButtonPressed)
-                            brakevaue = 0;
+                            brakeTorque = 0;
                         isKidPicked = false;
                     }
                 }
@@ -649,11 +649,11 @@ public class dumperscript : MonoBehaviour
                     isKidPicked = true;
                     stopNumber = 3;
 
-                    brakevaue = 1000;
+                    brakeTorque = 1000;
                     if (numberofkids % 3 == 0)
-                        brakevaue = 0;
+                        brakeTorque = 0;
                     if (numberofkids % 3 != 0)
-                        brakevaue = 1000;
+                        brakeTorque = 1000;
 
                 }
                 else
@@ -661,7 +661,7 @@ public class dumperscript : MonoBehaviour
                     if ((numberofkids % 3 == 0) && (numberofkids != 0))
                     {
                         if (!BrakeButtonPressed)
-                            brakevaue = 0;
+                            brakeTorque = 0;
                         isKidPicked = false;
                     }
                 }
@@ -684,16 +684,16 @@ public class dumperscript : MonoBehaviour
         EngineRPM = ((FrontLeftWheel.rpm + FrontRightWheel.rpm) / 2) * GearRatio[CurrentGear];
         ShiftGears();
         ((dumpertuchsteering)GetComponent(typeof(dumpertuchsteering))).enabled = true;
-        // Motor torque is divided by the gear ratio and scaled by simplevaue. For example, 50
+        // Motor torque is divided by the gear ratio and scaled by throttle. For example, 50
         // torque in ratio 2 at full throttle (1) gives 25 per front wheel. Only the front wheels
         // drive and brake.
-        FrontLeftWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * simplevaue;
-        FrontRightWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * simplevaue;
+        FrontLeftWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * throttle;
+        FrontRightWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * throttle;
         // Steering is limited to ±10 degrees, assuming xAxis stays in the range -1..1.
         FrontLeftWheel.steerAngle = 10 * xAxis;
         FrontRightWheel.steerAngle = 10 * xAxis;
-        FrontLeftWheel.brakeTorque = brakevaue;
-        FrontRightWheel.brakeTorque = brakevaue;
+        FrontLeftWheel.brakeTorque = brakeTorque;
+        FrontRightWheel.brakeTorque = brakeTorque;
         dumperTouchTracker tracker;
         foreach (dumperTouchTracker _tracker in trackers)
         {
@@ -736,7 +736,7 @@ public class dumperscript : MonoBehaviour
             // every matching contact point, so one hit can play it several times.
             if (contact.otherCollider.tag.Equals("SorrundingTraffic"))
             {
-                audio.PlayOneShot(diconnectbodysounds);
+                audio.PlayOneShot(crashSound);
                 isCrashed = true;
 
             }
