@@ -53,15 +53,15 @@ public class dumperTouchTracker
         // Unity touch positions start at the bottom-left corner, while the button rects are tested
         // with y measured down from the top, so y is flipped against Screen.height before any
         // Contains check.
-        Vector2 p = new Vector2((float)touch.position.x, (float)Screen.height - (float)touch.position.y);
+        Vector2 p = new Vector2(touch.position.x, Screen.height - touch.position.y);
         if ((dumperscript.btnForwardRect.Contains(p)))
         {
             dumperscript.ForwardButtonPressed = true;
-            if ((bool)dumperscript.isParkingGear == (bool)true && (bool)dumperscript.ForwardButtonPressed == (bool)true)
+            if (dumperscript.isParkingGear && dumperscript.ForwardButtonPressed)
             {
                 moveForward = true;
             }
-            else if (!(bool)dumperscript.isParkingGear && (bool)dumperscript.ForwardButtonPressed == (bool)true)
+            else if (!dumperscript.isParkingGear && dumperscript.ForwardButtonPressed)
             {
                 moveBackward = true;
             }
@@ -90,14 +90,13 @@ public class dumperTouchTracker
     public virtual void Update(Touch touch)
     {
         this.touch = touch;
-        Vector2 p = new Vector2((float)touch.position.x, (float)Screen.height - (float)touch.position.y);
         isDirty = true;
         // Each frame re-checks the gear. If the parking toggle flips while the finger is held, the
         // drive flag swaps between forward and backward, so the held button follows the current
         // gear.
         if (moveForward)
         {
-            if ((bool)dumperscript.isParkingGear == (bool)true)
+            if (dumperscript.isParkingGear)
             {
                 dumperscript.throttle = 0.9f;
             }
@@ -110,7 +109,7 @@ public class dumperTouchTracker
         }
         if (moveBackward)
         {
-            if (!(bool)dumperscript.isParkingGear)
+            if (!dumperscript.isParkingGear)
             {
                 // Reverse drives at -0.9 and forward at 0.9, so the two differ only in sign.
                 dumperscript.throttle = -0.9f;
@@ -122,7 +121,7 @@ public class dumperTouchTracker
                 moveBackward = false;
             }
         }
-        if ((bool)brake == (bool)true)
+        if (brake)
         {
             dumperscript.brakeTorque = 35;
         }
@@ -156,11 +155,7 @@ public class dumperTouchTracker
             brake = false;
             dumperscript.BrakeButtonPressed = false;
             dumperscript.brakeTorque = 0;
-            dumperscript.brakeTorque = 0;
         }
-        Vector2 dir = (Vector2)(this.touch.position - this.firstTouch.position);
-        // If totalTime is still zero, this division gives an infinite or NaN direction.
-        dir /= (float)totalTime;
     }
 
     [Serializable]
