@@ -149,7 +149,7 @@ public class dumperscript : MonoBehaviour
         bus_Camera = GameObject.Find("bus_Camera");
         // Moves the rigidbody's centre of mass to the bus's local origin instead of the one
         // computed from its colliders.
-        rigidbody.centerOfMass = new Vector3(0, 0, 0);
+        rigidbody.centerOfMass = Vector3.zero;
         transform.FindChild("Camera").active = false;
 
         forwardLight.active = true;
@@ -243,9 +243,6 @@ public class dumperscript : MonoBehaviour
         GameObject parkinglot1=null;
         GameObject parkinglot2=null;
         GameObject parkinglot3=null;
-        GameObject parkinglot4=null;
-        GameObject parkinglot5=null;
-        GameObject parkinglot6=null;
 
         if (Application.loadedLevelName == "level1")
         {
@@ -370,9 +367,9 @@ public class dumperscript : MonoBehaviour
 
             else if (nav.obj_num == 1)
             {
-                parkinglot4 = GameObject.Find("parkingarea2");
+                parkinglot2 = GameObject.Find("parkingarea2");
 
-                if ((bus.transform.position.x <= (parkinglot4.transform.position.x + 1.5)) && (bus.transform.position.x >= (parkinglot4.transform.position.x - 1.5)) && (bus.transform.position.z <= (parkinglot4.transform.position.z + 1.5)) && (bus.transform.position.z >= (parkinglot4.transform.position.z - 1.5)))
+                if ((bus.transform.position.x <= (parkinglot2.transform.position.x + 1.5)) && (bus.transform.position.x >= (parkinglot2.transform.position.x - 1.5)) && (bus.transform.position.z <= (parkinglot2.transform.position.z + 1.5)) && (bus.transform.position.z >= (parkinglot2.transform.position.z - 1.5)))
                 {
                     isKidPicked = true;
                     stopNumber = 2;
@@ -397,8 +394,8 @@ public class dumperscript : MonoBehaviour
 
             else if (nav.obj_num == 2)
             {
-                parkinglot5 = GameObject.Find("parkingarea3");
-                if ((bus.transform.position.x <= (parkinglot5.transform.position.x + 1.5)) && (bus.transform.position.x >= (parkinglot5.transform.position.x - 1.5)) && (bus.transform.position.z <= (parkinglot5.transform.position.z + 1.5)) && (bus.transform.position.z >= (parkinglot5.transform.position.z - 1.5)))
+                parkinglot3 = GameObject.Find("parkingarea3");
+                if ((bus.transform.position.x <= (parkinglot3.transform.position.x + 1.5)) && (bus.transform.position.x >= (parkinglot3.transform.position.x - 1.5)) && (bus.transform.position.z <= (parkinglot3.transform.position.z + 1.5)) && (bus.transform.position.z >= (parkinglot3.transform.position.z - 1.5)))
                 {
                     isKidPicked = true;
                     stopNumber = 3;
