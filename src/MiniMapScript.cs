@@ -129,15 +129,15 @@ for (i = 0; i < enemy.Length; i++) {
 }
 
 
-float enemyPosX = GetMapPos(School.transform.position.x, mapWidth, sceneWidth);
-float enemyPosY = GetMapPos(School.transform.position.z, mapHeight, sceneHeight);
+float schoolPosX = GetMapPos(School.transform.position.x, mapWidth, sceneWidth);
+float schoolPosY = GetMapPos(School.transform.position.z, mapHeight, sceneHeight);
 	
 	
 	 
-        float gncX = enemyPosX - iconHalfSize;
-        float gncY = enemyPosY*-1-iconHalfSize+mapHeight;
+        float schoolRectX = schoolPosX - iconHalfSize;
+        float schoolRectY = schoolPosY*-1-iconHalfSize+mapHeight;
 
-GUI.Box(new Rect(gncX,gncY,iconSize,iconSize),string.Empty,schoolIcon);
+GUI.Box(new Rect(schoolRectX,schoolRectY,iconSize,iconSize),string.Empty,schoolIcon);
 
 
 GUI.EndGroup();
