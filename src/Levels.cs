@@ -176,8 +176,6 @@ public	virtual int  GetHeight (float value){
 
 
 public virtual void createLevelItem(int level, float x, float y, float w, float h, GUIStyle lvltextur){
-    // Read but never used; only the LockedLevel key decides the lock.
-    var islevelPassed = PlayerPrefs.GetInt("level" + level);
     var islevelLocked = false;
 		
 		//check level items
@@ -188,9 +186,6 @@ public virtual void createLevelItem(int level, float x, float y, float w, float 
     }
 		
     var rect = new Rect(x, y, w, h);
-		
-    int xv = (int)rect.width;
-    int yv = (int)rect.height;
 		
 		
     // The button is drawn even when locked so the layout stays the same; the click only loads when
