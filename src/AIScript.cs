@@ -28,9 +28,7 @@ public class AIScript : MonoBehaviour
         currentTarget=waypoints[waypointNo];
         RotateToTarget(currentTarget);
 
-        Vector3 wtv =currentTarget.position;
-
-        moveDirection = wtv -transform.position;
+        moveDirection = currentTarget.position -transform.position;
         // Within 20 units of the current waypoint it advances to the next; walkSpeed keeps its
         // last value, so the car still moves forward while switching.
         if(moveDirection.magnitude<=20){
@@ -55,12 +53,12 @@ public class AIScript : MonoBehaviour
 
 	public virtual void  RotateToTarget ( Transform targeted  ){
 		
-		Quaternion wanted2rotation =Quaternion.LookRotation(targeted.position-transform.position);
+		Quaternion wantedRotation =Quaternion.LookRotation(targeted.position-transform.position);
 		
 		float speed=2;
 		
 		// Slerp by deltaTime*2 eases the heading toward the target rather than snapping to it.
-		transform.rotation=Quaternion.Slerp(transform.rotation,wanted2rotation,Time.deltaTime*speed);
+		transform.rotation=Quaternion.Slerp(transform.rotation,wantedRotation,Time.deltaTime*speed);
 	}
 
 }

@@ -22,6 +22,6 @@ public class OrbitCam : MonoBehaviour
     /// frame.
     /// </summary>
     public virtual void  LateUpdate (){
-        transform.position = new Vector3(target.position.x, target.position.y, target.position.z);
+        transform.position = target.position;
     }
 }

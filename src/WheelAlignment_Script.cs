@@ -14,7 +14,6 @@ public class WheelAlignment_Script : MonoBehaviour
 	
     public virtual void  Update (){
         RaycastHit wheelHit;
-        wheelHit = new RaycastHit();
 
         var wheelCenterTransformed = CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
         // Ray length covers full suspension travel plus radius, so a hit means the tyre is
@@ -29,9 +28,9 @@ public class WheelAlignment_Script : MonoBehaviour
 
         transform.rotation = CorrespondingCollider.transform.rotation * Quaternion.Euler(RotationValue, CorrespondingCollider.steerAngle, 0);
         // rpm*6 converts revolutions per minute to degrees per second (360/60).
-        RotationValue += CorrespondingCollider.rpm * (6) * Time.deltaTime;
+        RotationValue += CorrespondingCollider.rpm * 6 * Time.deltaTime;
 
-        var hit = new WheelHit();
+        WheelHit hit;
         CorrespondingCollider.GetGroundHit(out hit);
 
         // Sideways slip above 2 spawns a skid mark every frame at the contact point.
