@@ -50,11 +50,11 @@ public class dumperscript : MonoBehaviour
     [NonSerialized]
     public static Rect btnForwardRect;
     [NonSerialized]
-    public static Rect btnForwardRect1;
+    public static Rect btnForwardArtRect;
     [NonSerialized]
     public static Rect btnBrakeRect;
     [NonSerialized]
-    public static Rect btnBrakeRect1;
+    public static Rect btnBrakeArtRect;
     [NonSerialized]
     public static Rect tglbtnParkingRect;
 
@@ -156,11 +156,11 @@ public class dumperscript : MonoBehaviour
         backwardLight.active = false;
 
         btnForwardRect = new Rect(GetWidth(720), GetHeight(335), GetWidth(60), GetHeight(139));
-        btnForwardRect1 = new Rect(GetWidth(725), GetHeight(340), GetWidth(60), GetHeight(90));
+        btnForwardArtRect = new Rect(GetWidth(725), GetHeight(340), GetWidth(60), GetHeight(90));
         CameraRect = new Rect(GetWidth(730), GetHeight(10), GetWidth(60), GetHeight(59));
         PauseRect = new Rect(GetWidth(10), GetHeight(10), GetWidth(60), GetHeight(59));
         btnBrakeRect = new Rect(Screen.width*0.78f, Screen.height*0.78f, Screen.width*0.08f, Screen.height*0.11f);
-        btnBrakeRect1 = new Rect(Screen.width*0.78f, Screen.height*0.78f, Screen.width*0.08f, Screen.height*0.11f);
+        btnBrakeArtRect = new Rect(Screen.width*0.78f, Screen.height*0.78f, Screen.width*0.08f, Screen.height*0.11f);
 
         labels.normal.textColor = Color.yellow;
         labels.fontSize = GetWidth(36);
@@ -976,14 +976,14 @@ public class dumperscript : MonoBehaviour
             setCameraView();
 
         if (ForwardButtonPressed)
-            GUI.DrawTexture(btnForwardRect1, ForwardButtonActiveText);
+            GUI.DrawTexture(btnForwardArtRect, ForwardButtonActiveText);
         else
-            GUI.DrawTexture(btnForwardRect1, ForwardButtonNormalText);
+            GUI.DrawTexture(btnForwardArtRect, ForwardButtonNormalText);
 
         if (BrakeButtonPressed)
-            GUI.DrawTexture(btnBrakeRect1, BrakeButtonActiveText);
+            GUI.DrawTexture(btnBrakeArtRect, BrakeButtonActiveText);
         else
-            GUI.DrawTexture(btnBrakeRect1, BrakeButtonNormalText);
+            GUI.DrawTexture(btnBrakeArtRect, BrakeButtonNormalText);
 
 
         if (isParkingGear)
