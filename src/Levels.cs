@@ -175,7 +175,7 @@ public	virtual int  GetHeight (float value){
 }
 
 
-public virtual void createLevelItem(int level, float x, float y, float w, float h, GUIStyle lvltextur){
+public virtual void createLevelItem(int level, float x, float y, float w, float h, GUIStyle levelButtonStyle){
     var islevelLocked = false;
 		
 		//check level items
@@ -190,7 +190,7 @@ public virtual void createLevelItem(int level, float x, float y, float w, float 
 		
     // The button is drawn even when locked so the layout stays the same; the click only loads when
     // unlocked.
-    if ((GUI.Button(rect, string.Empty, lvltextur)) && !islevelLocked) {
+    if ((GUI.Button(rect, string.Empty, levelButtonStyle)) && !islevelLocked) {
 		
 			//Call level 
         StartCoroutine_Auto(Load());
